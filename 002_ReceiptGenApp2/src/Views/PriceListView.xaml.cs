@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using ReceiptGen.App2.ViewModels;
 
 namespace ReceiptGen.App2.Views
 {
@@ -14,6 +15,16 @@ namespace ReceiptGen.App2.Views
         public PriceListView()
         {
             InitializeComponent();
+
+            this.Loaded += (s, a) =>
+            {
+                var vm = (PriceListViewModel)this.DataContext;
+                // In pick mode a double click picks the row under the cursor, which is SelectedItem.
+                if (vm.IsPickMode)
+                {
+                    Items.MouseDoubleClick += (s2, a2) => vm.PickItem();
+                }
+            };
         }
     }
 }
