@@ -8,5 +8,13 @@ namespace ReceiptGen
     /// </summary>
     public partial class ReceiptApp : Application
     {
+        /// <summary>
+        /// Opens the main window in code: a StartupUri would be looked up at the root, not in src/.
+        /// </summary>
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            new MainWindow().Show();
+        }
     }
 }
