@@ -120,9 +120,13 @@ namespace Caliburn.Micro
         private static void BindByName(FrameworkElement element, object model)
         {
             var name = element.Name;
+            if (string.IsNullOrEmpty(name))
+            {
+                return;
+            }
             var type = model.GetType();
-            var method = string.IsNullOrEmpty(name) ? null : type.GetMethod(name, Type.EmptyTypes);
-            var property = string.IsNullOrEmpty(name) ? null : type.GetProperty(name);
+            var method = type.GetMethod(name, Type.EmptyTypes);
+            var property = type.GetProperty(name);
             if (method != null && (element is MenuItem || element is ButtonBase))
             {
                 RoutedEventHandler call = (s, e) => method.Invoke(model, null);
