@@ -9,12 +9,11 @@ namespace ReceiptGen.App2.Views
     public partial class ShellView : Window
     {
         /// <summary>
-        /// InitializeComponent is never called here, so none of the XAML content of this window is
-        /// loaded.
+        /// Loads the XAML content of this window.
         /// </summary>
         public ShellView()
         {
-            
+            InitializeComponent();
         }
     }
 }
