@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using ReceiptGen.Core;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace ReceiptGen.App2.ViewModels
@@ -12,7 +11,6 @@ namespace ReceiptGen.App2.ViewModels
     public class MainViewModel : Screen
     {
         private ObservableCollection<ReceiptData> items;
-        private IEnumerable<ReceiptData> receipts;
 
         public IWindowManager WindowManager { get; set; }
         public DataService DataService { get; set; }
@@ -60,8 +58,7 @@ namespace ReceiptGen.App2.ViewModels
             // duplicates.
             Items.Clear();
 
-            receipts = DataService.GetReceipts();
-            foreach (var receipt in receipts)
+            foreach (var receipt in DataService.GetReceipts())
             {
                 Items.Add(receipt);
             }
