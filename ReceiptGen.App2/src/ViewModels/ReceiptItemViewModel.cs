@@ -52,17 +52,17 @@ namespace ReceiptGen.App2.ViewModels
 
         public void PickFromPriceList()
         {
-            var pricelistviewModel = this.PriceListViewModelFactory();
+            var priceListViewModel = this.PriceListViewModelFactory();
             // Pick mode is set before the dialog opens, so the window starts in that mode.
-            pricelistviewModel.IsEditMode = false;
-            WindowManager.ShowDialog(pricelistviewModel);
+            priceListViewModel.IsEditMode = false;
+            WindowManager.ShowDialog(priceListViewModel);
             // If nothing is selected, any earlier link is cleared, but Name and UnitPrice keep
             // their current values.
-            if (pricelistviewModel.SelectedItem != null)
+            if (priceListViewModel.SelectedItem != null)
             {
-                Name = pricelistviewModel.SelectedItem.Name;
-                UnitPrice = pricelistviewModel.SelectedItem.UnitPrice;
-                PriceListItemId = pricelistviewModel.SelectedItem.Id;
+                Name = priceListViewModel.SelectedItem.Name;
+                UnitPrice = priceListViewModel.SelectedItem.UnitPrice;
+                PriceListItemId = priceListViewModel.SelectedItem.Id;
             }
             else
             {
